@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class main : MonoBehaviour {
+	/// <summary>
+	/// Static constructor runs once per app domain, before first use of main.
+	/// </summary>
+	static main() {
+		ads = 1;
+	}
+	public virtual void Start() {
+	}
+	public virtual void Update() {
+	}
+	public virtual void Main() {
+	}
+}
