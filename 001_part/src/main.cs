@@ -2,6 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class main : MonoBehaviour {
+	public static int ads;
 	/// <summary>
 	/// Static constructor runs once per app domain, before first use of main.
 	/// </summary>
