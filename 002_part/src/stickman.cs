@@ -133,7 +133,7 @@ public class stickman : MonoBehaviour{
 		else
 		{
 			Time.timeScale = 1;
-			Timer += Time.deltaTime;
+			if (Event.current.type == EventType.Repaint) Timer += Time.deltaTime;
 			
 			centeredStyle.normal.background = null;
 			GUI.color = Color.black;

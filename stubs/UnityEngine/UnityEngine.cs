@@ -155,6 +155,8 @@ public class GUIStyle {
 	public GUIStyleState normal = new();
 	public GUIStyle(GUIStyle o = null) { fontSize = o?.fontSize ?? 0; }
 }
+public enum EventType { Layout, Repaint }
+public class Event { public static Event current = new(); public EventType type; }
 public class GUISkin { public GUIStyle button = new(); }
 public static class GUI {
 	public static GUISkin skin = new();
@@ -206,8 +208,12 @@ public static class Host {
 			hits = now;
 		}
 		Send("Update", all<MonoBehaviour>());
-		GUI.drawn.Clear();
-		Send("OnGUI", all<MonoBehaviour>());
+		// OnGUI runs once per event: layout, then repaint
+		foreach (EventType t in new[] { EventType.Layout, EventType.Repaint }) {
+			Event.current.type = t;
+			GUI.drawn.Clear();
+			Send("OnGUI", all<MonoBehaviour>());
+		}
 		foreach (IEnumerator e in cos.Where(c => time >= c.Value - 1e-4f).Select(c => c.Key).ToList()) Step(e);
 	}
 }
