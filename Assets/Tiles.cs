@@ -23,12 +23,12 @@ public class Tiles{
 		foreach (GameObject tile in abschnittsliste) 
 			{
 				
-				float tempgeschwindigkeit = geschwindigkeit * Time.deltaTime;
+				float schritt = geschwindigkeit * Time.deltaTime;
 				Vector3 position = tile.transform.position;
 	
 				if(tile.transform.position.z > z_neustartpunkt)
 				{
-					position.z -= tempgeschwindigkeit;
+					position.z -= schritt;
 					tile.transform.position = position;
 					neustart = false;
 				}
@@ -43,7 +43,7 @@ public class Tiles{
 					// i counts wraps across all frames. With anzahlabschnitte 3 the divisor is 2,
 					// so every odd wrap lands one frame-step nearer.
 					if(i % (anzahlabschnitte - 1) == 1) 
-						position.z = pos + tile.renderer.bounds.size.z - tempgeschwindigkeit;
+						position.z = pos + tile.renderer.bounds.size.z - schritt;
 					else	 
 						position.z = pos + tile.renderer.bounds.size.z;
 					tile.transform.position = position;
@@ -57,12 +57,10 @@ public class Tiles{
 
 	private void landschaftswechsel_xachse(GameObject obj, int anzahl)
 	{
-		int result;
+        Vector3 position = obj.transform.position;
         // The int Random.Range excludes its upper bound. For example, anzahl 3 gives x of 0, -600
         // or -1200.
-        result = Random.Range (0,anzahl) * -600;
-        Vector3 position = obj.transform.position;
-        position.x = result;
+        position.x = Random.Range (0,anzahl) * -600;
         obj.transform.position = position;
 	}
 }
